@@ -14,14 +14,13 @@ namespace UnityEngine {
     /// An object of the level: a Transform and the components added to it.
     public class GameObject : Object {
         private readonly List<Component> components = new List<Component>();
-        private bool active = true;
 
         public GameObject() { transform = AddComponent<Transform>(); }
 
         public Transform transform { get; }
-        public bool activeSelf { get { return active; } }
+        public bool activeSelf { get; private set; } = true;
 
-        public void SetActive(bool value) { active = value; }
+        public void SetActive(bool value) { activeSelf = value; }
 
         /// Adds T, first adding each component that T's RequireComponent names when missing.
         public T AddComponent<T>() where T : Component, new() {
@@ -83,17 +82,14 @@ namespace UnityEngine {
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute {
         public readonly Type type;
         public RequireComponent(Type type) { this.type = type; }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class TooltipAttribute : Attribute {
         public TooltipAttribute(string tooltip) { }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SpaceAttribute : Attribute { }
 }

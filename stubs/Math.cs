@@ -85,7 +85,7 @@ namespace UnityEngine {
 
     /// Colors at times from 0 to 1, in order of time.
     public class Gradient {
-        public GradientColorKey[] colorKeys = { new GradientColorKey(Color.white, 0) };
+        public GradientColorKey[] colorKeys;
 
         /// The color at time t, blended between the keys around it.
         public Color Evaluate(float t) {

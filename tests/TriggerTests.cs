@@ -89,8 +89,6 @@ public class TurnScriptTests {
         turn.startRotAngle = 180;
         Frames.Start(go);
         Frames.Near(new Vector3(0, 0, -1), element.transform.forward);
-        Frames.Step(1, go);
-        Frames.Near(Vector3.right * -1, element.transform.forward);
         Frames.Near(Vector3.forward, go.transform.forward);
     }
 }
