@@ -73,7 +73,6 @@ public class ProxiColor : ModTool.Interface.ModBehaviour {
 
     private void SetColor(float perc) {
         if (perc > 1) { perc = 1; } else if (perc < 0) { perc = 0; }
-        Color c = Color.Lerp(color_default, color_change, perc);
-        GetComponent<Renderer>().material.color = c;
+        GetComponent<Renderer>().material.color = Color.Lerp(color_default, color_change, perc);
     }
 }
